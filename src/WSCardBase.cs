@@ -1,9 +1,5 @@
 using System.Windows;
 
-using WSB.XMLHelper;
-using WSB.StrHelper;
-using WSB.FileHelper;
-
 namespace MiriVio
 {
     public class WSCardBase
