@@ -1,0 +1,50 @@
+using Xunit;
+
+namespace MiriVio.Tests
+{
+    public class PhoneTests
+    {
+        public PhoneTests()
+        {
+            Setup.Global(Setup.OutputPath);
+        }
+
+        [Fact]
+        public void OverseasFormAndExtension()
+        {
+            string strPhone, strExt;
+            KernelAddressPhone.GetPhoneNumberExt("02-2345-6789 ext. 12", out strPhone, out strExt);
+            Assert.Equal("02-2345-6789", strPhone);
+            Assert.Equal("12", strExt);
+            Assert.Equal("+886 2-2345-6789", KernelAddressPhone.GetPhoneNumOverSea(strPhone, MLG_COUNTRYCODE.strID.cc_tw));
+            Assert.Equal(KernelAddressPhone.CALLPHONE_COUNTRYID.JP, KernelAddressPhone.CountryCodeToCallPhoneCountryID(MLG_COUNTRYCODE.strID.cc_jp));
+            Assert.Equal(53, KernelAddressPhone.GetCallPhoneCountryIDCount());
+            string[] rCountry = KernelAddressPhone.GetCallPhoneCountryID();
+            Assert.Equal("TW", rCountry[0]);
+            Assert.Equal("LT", rCountry[52]);
+        }
+
+        [Theory]
+        [InlineData("02-2345-6789", "02-2345-6789", "")]
+        [InlineData("555-1234 X 7", "555-1234", "7")]
+        [InlineData("555-1234#7", "555-1234", "7")]
+        [InlineData("(02)2345-6789 分機 301", "(02)2345-6789", "301")]
+        [InlineData("2345-6789转301", "2345-6789", "301")]
+        public void ExtensionMarks(string strSrc, string strNumber, string strExt)
+        {
+            string strPhone, strExtOut;
+            KernelAddressPhone.GetPhoneNumberExt(strSrc, out strPhone, out strExtOut);
+            Assert.Equal(strNumber, strPhone);
+            Assert.Equal(strExt, strExtOut);
+        }
+
+        [Fact]
+        public void OverseasFormRules()
+        {
+            Assert.Equal("+49 30 1234", KernelAddressPhone.GetPhoneNumOverSea("+49 30 1234", MLG_COUNTRYCODE.strID.cc_tw));
+            Assert.Equal("+39 06 1234 5678", KernelAddressPhone.GetPhoneNumOverSea("06 1234 5678", MLG_COUNTRYCODE.strID.cc_it));
+            Assert.Null(KernelAddressPhone.GetPhoneNumOverSea("", MLG_COUNTRYCODE.strID.cc_tw));
+            Assert.Null(KernelAddressPhone.CountryCodeToCallPhoneCountryID(MLG_COUNTRYCODE.strID.cc_zw));
+        }
+    }
+}
