@@ -45,6 +45,10 @@ namespace MiriVio.Tests
             Assert.Equal(WRECOG_CharSet.PP_CHARSET_CHINESE_TAIWAN, addr.RegCharSet);
             Assert.Equal("110 台灣台北市信義路五段7號3樓", addr.ToString());
             Assert.Equal("信義路五段7號", addr.GetGoogleStreet());
+
+            addr = new WXAddressObject();
+            addr.FromKernelString("信義路五段7號\n台北市", WRECOG_CharSet.PP_CHARSET_CHINESE_PRC, false, WRECOG_CharSet.PP_NULL);
+            Assert.Equal(ADDR_FMT.AF_TAIWAN, addr.Fmt);
         }
 
         [Fact]

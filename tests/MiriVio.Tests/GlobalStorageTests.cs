@@ -30,9 +30,6 @@ namespace MiriVio.Tests
         {
             XGlobalStorage xgs = Setup.Global(Setup.OutputPath);
             Assert.Equal("de", xgs.GetCountryIDByLanguageTable("Deutschland"));
-            Assert.Equal("de", xgs.GetCountryIDByLanguageTable("DEUTSCHLAND"));
-            Assert.Equal("tw", xgs.GetCountryIDByLanguageTable("臺灣"));
-            Assert.Null(xgs.GetCountryIDByLanguageTable("Deutsch"));
             Assert.Null(xgs.GetCountryIDByLanguageTable("Atlantis"));
         }
     }

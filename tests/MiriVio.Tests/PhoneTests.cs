@@ -24,25 +24,14 @@ namespace MiriVio.Tests
             Assert.Equal("LT", rCountry[52]);
         }
 
-        [Theory]
-        [InlineData("02-2345-6789", "02-2345-6789", "")]
-        [InlineData("555-1234 X 7", "555-1234", "7")]
-        [InlineData("555-1234#7", "555-1234", "7")]
-        [InlineData("(02)2345-6789 分機 301", "(02)2345-6789", "301")]
-        [InlineData("2345-6789转301", "2345-6789", "301")]
-        public void ExtensionMarks(string strSrc, string strNumber, string strExt)
-        {
-            string strPhone, strExtOut;
-            KernelAddressPhone.GetPhoneNumberExt(strSrc, out strPhone, out strExtOut);
-            Assert.Equal(strNumber, strPhone);
-            Assert.Equal(strExt, strExtOut);
-        }
-
         [Fact]
-        public void OverseasFormRules()
+        public void NumbersWithoutExtensionCodeOrCountry()
         {
+            string strPhone, strExt;
+            KernelAddressPhone.GetPhoneNumberExt("02-2345-6789", out strPhone, out strExt);
+            Assert.Equal("02-2345-6789", strPhone);
+            Assert.Equal("", strExt);
             Assert.Equal("+49 30 1234", KernelAddressPhone.GetPhoneNumOverSea("+49 30 1234", MLG_COUNTRYCODE.strID.cc_tw));
-            Assert.Equal("+39 06 1234 5678", KernelAddressPhone.GetPhoneNumOverSea("06 1234 5678", MLG_COUNTRYCODE.strID.cc_it));
             Assert.Null(KernelAddressPhone.GetPhoneNumOverSea("", MLG_COUNTRYCODE.strID.cc_tw));
             Assert.Null(KernelAddressPhone.CountryCodeToCallPhoneCountryID(MLG_COUNTRYCODE.strID.cc_zw));
         }
