@@ -41,11 +41,10 @@ namespace MiriVio.Example
             string strNumber, strExt;
             KernelAddressPhone.GetPhoneNumberExt(args[2], out strNumber, out strExt);
             MLG_COUNTRYCODE.strID country = XCountryCode.GetIDbyKey(address.strCountryCode);
-            bool bCallable = country != 0 && KernelAddressPhone.CountryCodeToCallPhoneCountryID(country) != null;
 
             Console.WriteLine("Name: " + name.Name);
             Console.WriteLine(phones.ToText().TrimEnd());
-            Console.WriteLine("Overseas: " + (bCallable ? KernelAddressPhone.GetPhoneNumOverSea(strNumber, country) : strNumber));
+            Console.WriteLine("Overseas: " + KernelAddressPhone.GetPhoneNumOverSea(strNumber, country));
             Console.WriteLine("Extension: " + strExt);
             Console.WriteLine("Address: " + address);
             Console.WriteLine("Map: " + address.ToGoogleURL());

@@ -164,6 +164,10 @@ namespace MiriVio
                  {
                      //需要插入一个新的组
                      int nNewidx = this.AddEmpty();
+                     if (nNewidx < 0)
+                     {
+                         break;
+                     }
                      WSGroup thisGroup = this[nNewidx] as WSGroup;
                      WSGroup otherGroup1 = otherGroup[i] as WSGroup;
                      thisGroup.Update(otherGroup1);

@@ -558,6 +558,11 @@ namespace MiriVio
                     {
                         this.SetCountryKey(strIDbylanguage);
                     }
+                    else
+                    {
+                        CheckAddressFmtByKernel();
+                        return false;
+                    }
                 }
                 CheckAddressFmtByKernel();
             }
@@ -763,7 +768,7 @@ namespace MiriVio
 
         public string ToDBString()
         {
-            return this.ToString();
+            return Street + "\n" + city + "\n" + state + "\n" + zip + "\n" + strCountryCode + "\n" + Fmt;
         }
 
         public bool IsValidate()
@@ -942,7 +947,7 @@ namespace MiriVio
         public void FromDBString(String strDBString)
         {
             // 如果为空,返回
-            if (strDBString == null)
+            if (String.IsNullOrEmpty(strDBString))
             {
                 return;
             }

@@ -1060,7 +1060,7 @@ namespace MiriVio
             }
             StringBuilder strPhoneBuilder = new StringBuilder(strPhone, 1024);
             StringBuilder strOutBuilder = new StringBuilder("", 1024);
-            CutPhoneNumber_Plus(strPhoneBuilder, strOutBuilder, (byte)(CountryCodeToCallPhoneCountryID(countryID).Value), true);
+            CutPhoneNumber_Plus(strPhoneBuilder, strOutBuilder, (byte)(CountryCodeToCallPhoneCountryID(countryID) ?? 0), true);
             string strOut = strOutBuilder.ToString();
             return strOut;
         }
@@ -1083,7 +1083,7 @@ namespace MiriVio
         public static CALLPHONE_COUNTRYID? CountryCodeToCallPhoneCountryID(MLG_COUNTRYCODE.strID sID)
         {
             string strKey = XCountryCode.GetKeyByID(sID);
-            strKey = strKey.ToUpper();
+            strKey = strKey?.ToUpperInvariant();
             try
             {
                 CALLPHONE_COUNTRYID cID = (CALLPHONE_COUNTRYID)Enum.Parse(typeof(CALLPHONE_COUNTRYID), strKey);

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Xunit;
 
 namespace MiriVio.Tests
@@ -58,6 +59,13 @@ namespace MiriVio.Tests
             addr.FromDBString("Hauptstr. 1\nBerlin\n\n10115\nde\nAF_EUROPE");
             Assert.Equal(ADDR_FMT.AF_EUROPE, addr.Fmt);
             Assert.Equal("Hauptstr. 1, 10115 Berlin, Germany", addr.ToString());
+
+            WXAddressObject copy = new WXAddressObject();
+            copy.FromDBString(addr.ToDBString());
+            Assert.Equal("Berlin", copy.city);
+            Assert.Equal("de", copy.strCountryCode);
+            Assert.Equal(ADDR_FMT.AF_EUROPE, copy.Fmt);
+            Assert.True(Task.Run(() => copy.FromDBString("")).Wait(5000));
         }
 
         [Fact]
@@ -83,7 +91,8 @@ namespace MiriVio.Tests
             addr.Street = "1 Main St";
             addr.country = "Atlantis";
             Assert.Null(addr.strCountryCode);
-            Assert.Equal("1 Main St", addr.ToString());
+            Assert.Equal("Atlantis", addr.country);
+            Assert.Equal("1 Main St, Atlantis", addr.ToString());
         }
 
         [Fact]

@@ -120,8 +120,11 @@ namespace MiriVio.Tests
             other.Add(NameGroup("Bob", "Ray"));
             other.Add(NameGroup("Cy", "Tam"));
             names.Update(other);
+            WSGroups<WSNameGroup> two = new WSGroups<WSNameGroup>(2);
+            two.Update(other);
 
             Assert.Equal(3, names.Count);
+            Assert.Equal(2, two.Count);
             Assert.Equal("Anna Lee", names[0].Name);
             Assert.Equal("Bob", names[1].FirstName);
             Assert.Equal(2, names[2].GetCurrSeq());

@@ -34,6 +34,8 @@ namespace MiriVio.Tests
             Assert.Equal("+49 30 1234", KernelAddressPhone.GetPhoneNumOverSea("+49 30 1234", MLG_COUNTRYCODE.strID.cc_tw));
             Assert.Null(KernelAddressPhone.GetPhoneNumOverSea("", MLG_COUNTRYCODE.strID.cc_tw));
             Assert.Null(KernelAddressPhone.CountryCodeToCallPhoneCountryID(MLG_COUNTRYCODE.strID.cc_zw));
+            Assert.Equal("02-2345-6789", KernelAddressPhone.GetPhoneNumOverSea("02-2345-6789", MLG_COUNTRYCODE.strID.cc_zw));
+            Assert.Equal("02-2345-6789", KernelAddressPhone.GetPhoneNumOverSea("02-2345-6789", 0));
         }
     }
 }
