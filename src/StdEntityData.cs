@@ -64,10 +64,13 @@ namespace MiriVio
 
         public bool IsEmpty(bool bIncSpace = false)
         {
-            foreach (WSField fd in m_rField)
+            lock (thislock)
             {
-                if (!fd.IsEmpty(bIncSpace))
-                    return false;
+                foreach (WSField fd in m_rField)
+                {
+                    if (!fd.IsEmpty(bIncSpace))
+                        return false;
+                }
             }
             return true;
         }
@@ -148,10 +151,13 @@ namespace MiriVio
         {
             get
             {
-                foreach (WSField field in m_rField)
+                lock (thislock)
                 {
-                    if (field.GetBinInfo() != null && field.GetBinInfo().Side != CARDSIDE.CS_NOLINK)
-                        return field.GetBinInfo().Side;
+                    foreach (WSField field in m_rField)
+                    {
+                        if (field.GetBinInfo() != null && field.GetBinInfo().Side != CARDSIDE.CS_NOLINK)
+                            return field.GetBinInfo().Side;
+                    }
                 }
                 return CARDSIDE.CS_NOLINK;
             }

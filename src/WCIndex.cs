@@ -65,7 +65,7 @@ namespace MiriVio{
             }
             foreach (var iterator in m_rList)
             {
-                if (iterator.Key.ToLower() == strKey.ToLower())
+                if (iterator.Key.ToLowerInvariant() == strKey.ToLowerInvariant())
                 {
                     return iterator.Country;
                 }
@@ -445,7 +445,7 @@ namespace MiriVio{
             {
                 return 0;
             }
-            string strID = "cc_" + strKey.ToLower();
+            string strID = "cc_" + strKey.ToLowerInvariant();
             try
             {
                MLG_COUNTRYCODE.strID nZone = (MLG_COUNTRYCODE.strID)System.Enum.Parse(typeof(MLG_COUNTRYCODE.strID), strID);

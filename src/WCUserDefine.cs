@@ -118,6 +118,7 @@ namespace MiriVio
             zReuslt.Name    = Name;
             zReuslt.UserFor = UserFor;
             zReuslt.Key     = Key;
+            zReuslt.IsTemp  = IsTemp;
             return zReuslt;
         }
 

@@ -413,11 +413,11 @@ namespace MiriVio
                 i = strGoogleStreet.LastIndexOf('號');
                 if (i < 0)
                 {
-                    i = this.Street.LastIndexOf(cjHao);
+                    i = strGoogleStreet.LastIndexOf(cjHao);
                 }
-                if (i > 0 && i < this.Street.Length - 1)
+                if (i > 0 && i < strGoogleStreet.Length - 1)
                 {
-                    strGoogleStreet = this.Street.Substring(0, i + 1);
+                    strGoogleStreet = strGoogleStreet.Substring(0, i + 1);
                 }
                 //Hyphens
                 i = strGoogleStreet.LastIndexOf("-");
@@ -886,7 +886,7 @@ namespace MiriVio
                 byte[] b = System.Text.Encoding.UTF8.GetBytes(strSource);
                 foreach (byte c in b)
                 {
-                    string hex = ("%" + c.ToString("X").PadRight(2, 'O'));
+                    string hex = ("%" + c.ToString("X").PadLeft(2, '0'));
                     str += hex;
                 }
             }
@@ -915,7 +915,7 @@ namespace MiriVio
         {
             MLG_COUNTRYCODE.strID countryKey = XCountryCode.GetIDbyKey(this.strCountryCode);
             string googleAddr = KernelAddressPhone.GetGoogleMapAddress(Street, city, state, zip, country,
-               Fmt);
+               af);
             return googleAddr;
         }
 

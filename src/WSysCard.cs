@@ -932,7 +932,7 @@ namespace MiriVio
         public string PIMFullName(APPID appid)
         {
             string strKey = appid.ToString();
-            strKey = strKey.ToUpper();
+            strKey = strKey.ToUpperInvariant();
             strKey = "PIM_" + strKey + "_FULLNAME";
             try
             {
@@ -947,7 +947,7 @@ namespace MiriVio
         public string PIMShortName(APPID appid)
         {
             string strKey = appid.ToString();
-            strKey = strKey.ToUpper();
+            strKey = strKey.ToUpperInvariant();
             strKey = "PIM_" + strKey + "_SHORTNAME";
             try
             {

@@ -29,7 +29,7 @@ namespace MiriVio.Tests
             Assert.Equal("BT", copy.Key);
             Assert.Equal(WCUDUserfor.UD_ALPHA, copy.UserFor);
             Assert.Equal(fid, copy.FieldID);
-            Assert.False(copy.IsTemp);
+            Assert.True(copy.IsTemp);
         }
 
         [Fact]
