@@ -113,13 +113,13 @@ namespace MiriVio
         //Copy from the other one class
         public WCUserDefine Clone()
         {
-            WCUserDefine zReuslt = new WCUserDefine();
-            zReuslt.FieldID = FieldID;
-            zReuslt.Name    = Name;
-            zReuslt.UserFor = UserFor;
-            zReuslt.Key     = Key;
-            zReuslt.IsTemp  = IsTemp;
-            return zReuslt;
+            WCUserDefine zResult = new WCUserDefine();
+            zResult.FieldID = FieldID;
+            zResult.Name    = Name;
+            zResult.UserFor = UserFor;
+            zResult.Key     = Key;
+            zResult.IsTemp  = IsTemp;
+            return zResult;
         }
 
         public void Update(WCUserDefine other)

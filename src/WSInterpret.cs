@@ -177,16 +177,16 @@ namespace MiriVio
         }
         public bool IsNameBelongAsia()
         {
-            bool bians = WSUtility.IsBelongAsia(FirstName);
-            if (!bians)
+            bool bAsia = WSUtility.IsBelongAsia(FirstName);
+            if (!bAsia)
             {
-                bians = WSUtility.IsBelongAsia(LastName);
+                bAsia = WSUtility.IsBelongAsia(LastName);
             }
-            if (!bians)
+            if (!bAsia)
             {
-                bians = WSUtility.IsBelongAsia(MiddleName);
+                bAsia = WSUtility.IsBelongAsia(MiddleName);
             }
-            return bians;
+            return bAsia;
         }
         public string Name
         {
@@ -282,12 +282,12 @@ namespace MiriVio
         {
             get
             {
-                bool bians = WSUtility.IsBelongAsia(FirstNamePhonetic);
-                if (!bians)
+                bool bAsia = WSUtility.IsBelongAsia(FirstNamePhonetic);
+                if (!bAsia)
                 {
-                    bians = WSUtility.IsBelongAsia(LastNamePhonetic);
+                    bAsia = WSUtility.IsBelongAsia(LastNamePhonetic);
                 }
-                if (bians)
+                if (bAsia)
                 {
                     XGlobalStorage.NAME_ARRAY n = XGlobalStorage.GetGlobalX().AsiaFullNameArray;
                     switch (n)

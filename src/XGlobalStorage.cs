@@ -6,23 +6,23 @@ namespace MiriVio
 {
     public class XAddress_Display
     {
-        private COUNTRY_IN_ADDRESS_DISPLAY m_DisplayRune;
+        private COUNTRY_IN_ADDRESS_DISPLAY m_DisplayRule;
         private MLG_COUNTRYCODE.strID m_NoCountryID;
 
         public XAddress_Display()
         {
-            m_DisplayRune = COUNTRY_IN_ADDRESS_DISPLAY.CIAD_WITH_COUNTRY;
+            m_DisplayRule = COUNTRY_IN_ADDRESS_DISPLAY.CIAD_WITH_COUNTRY;
         }
 
         public COUNTRY_IN_ADDRESS_DISPLAY Rule
         {
             set
             {
-                m_DisplayRune = value;
+                m_DisplayRule = value;
             }
             get
             {
-                return m_DisplayRune;
+                return m_DisplayRule;
             }
         }
 
@@ -92,7 +92,7 @@ namespace MiriVio
             set;
         }
         private static XGlobalStorage m_GlobalStorage;
-        WSBUtility.EnviObj m_Envirogj;
+        WSBUtility.EnviObj m_EnviObj;
 
         public XAddress_Display AddressDisplay
         {
@@ -125,7 +125,7 @@ namespace MiriVio
 
         public XGlobalStorage(WSBUtility.EnviObj env)
         {
-            m_Envirogj = env;
+            m_EnviObj = env;
             m_CountryCode = new XCountryCode();
             if (m_DisplayCard == null)
             {
@@ -236,7 +236,7 @@ namespace MiriVio
         {
             get
             {
-                return m_Envirogj;
+                return m_EnviObj;
             }
         }
     }
