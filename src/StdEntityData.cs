@@ -378,7 +378,7 @@ namespace MiriVio
             string strVal = "";
             if (m_rField.Count > 0)
             {
-                int seq = ((WSField)m_rField[0]).GetSeq();
+                int seq = m_rField[0].GetSeq();
                 if (Position.Length != 0)
                 {
                     strVal += XGlobalStorage.GetGlobalX().DisplayCard.FieldName(WSField.GetFieldID(WCFieldCateID.Position,seq),true);
@@ -468,7 +468,7 @@ namespace MiriVio
             string strVal = "";
             if (m_rField.Count > 0 && Content.Length != 0)
             {
-                int seq = ((WSField)m_rField[0]).GetSeq();
+                int seq = m_rField[0].GetSeq();
                 if (this.Head.Length != 0)
                 {
                     strVal = this.Head + ": " + Content;

@@ -1,5 +1,3 @@
-using System.Windows;
-
 namespace MiriVio
 {
     public class WSCardBase

@@ -206,15 +206,13 @@ namespace MiriVio
 
         public WSField GetField(WCFieldID fID)
         {
-            int i = 0;
             foreach (WSField f in m_rField)
             {
 
                 if (f.GetID() == fID)
                 {
-                    return m_rField[i];
+                    return f;
                 }
-                ++i;
             }
 
             return null;
@@ -361,8 +359,6 @@ namespace MiriVio
         public bool SetFieldString(WCFieldID fid,string strValue)
         {
 
-            int i = 0;
-
             foreach (WSField fItem in m_rField)
             {
                 if (fItem.GetID() == fid)
@@ -372,7 +368,6 @@ namespace MiriVio
                     return true;
 
                 }
-                i++;
 
             }
 
@@ -397,8 +392,6 @@ namespace MiriVio
 
             WCFieldID fid = rField.GetID();
 
-            int i = 0;
-
             foreach (WSField fItem in m_rField)
             {
                 if (fItem.GetID() == fid)
@@ -409,8 +402,6 @@ namespace MiriVio
                     return true;
 
                 }
-                i++;
-                	
             }
 
             //不存在，那么就插入新的

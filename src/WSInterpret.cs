@@ -786,14 +786,11 @@ namespace MiriVio
         } // func end
         public string GetAddrStrNoZipNoCountry()
         {
-            MLG_COUNTRYCODE.strID countryID = XCountryCode.GetIDbyKey(this.strCountryCode);
             return GetAddrStrNoCountryByFmt(Fmt, false);
         }
 
         public string GetAddrStrNoZip()
         {
-            MLG_COUNTRYCODE.strID countryKey = XCountryCode.GetIDbyKey(this.strCountryCode);
-
             switch ( XGlobalStorage.GetGlobalX().AddressDisplay.Rule )
             {
                 case COUNTRY_IN_ADDRESS_DISPLAY.CIAD_NOCOUNTRY:
@@ -817,7 +814,6 @@ namespace MiriVio
         /// <returns></returns>
         public string GetAddrStrNoCountryByFmt(ADDR_FMT af, bool bWithZip = true)
         {
-            MLG_COUNTRYCODE.strID countryKey = XCountryCode.GetIDbyKey(this.strCountryCode);
             string strNoCountry = "";
             if (bWithZip)
             {
@@ -864,7 +860,6 @@ namespace MiriVio
         /// <returns></returns>
         public string GetAddrStrByFmt(ADDR_FMT af, bool bWithZip = true)
         {
-            MLG_COUNTRYCODE.strID countryKey = XCountryCode.GetIDbyKey(this.strCountryCode);
             string str = "";
             if (bWithZip)
             {
@@ -913,7 +908,6 @@ namespace MiriVio
 
         public string GetGoogleMapAddressbyFmt(ADDR_FMT af)
         {
-            MLG_COUNTRYCODE.strID countryKey = XCountryCode.GetIDbyKey(this.strCountryCode);
             string googleAddr = KernelAddressPhone.GetGoogleMapAddress(Street, city, state, zip, country,
                af);
             return googleAddr;

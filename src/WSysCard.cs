@@ -1132,7 +1132,7 @@ namespace MiriVio
                     strCountry = strCountryBuilder.ToString();
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
             try
@@ -1140,7 +1140,7 @@ namespace MiriVio
                 ADDR_FMT rResult = (ADDR_FMT)rRes;
                 return rResult;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return ADDR_FMT.AF_NONE;
             }
@@ -1155,7 +1155,7 @@ namespace MiriVio
                 return rRes;
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return retCharSet;
             }

@@ -451,9 +451,8 @@ namespace MiriVio{
                MLG_COUNTRYCODE.strID nZone = (MLG_COUNTRYCODE.strID)System.Enum.Parse(typeof(MLG_COUNTRYCODE.strID), strID);
                 return nZone;
             }
-            catch (System.Exception pE)
+            catch (System.Exception)
             {
-                pE.Message.ToString();
                 return 0;
             }
         }

@@ -170,7 +170,7 @@ namespace MiriVio
             StringBuilder retCountryID = new StringBuilder("", retBufSize);
             if (GetCountryID(findStr, retCountryID, retBufSize) == 1)
             {
-                return retCountryID.ToString(); ;
+                return retCountryID.ToString();
             }
             else
             {
