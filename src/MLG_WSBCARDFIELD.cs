@@ -188,8 +188,8 @@ namespace MiriVio
         {
             try
             {
-                MLG_WSBCARDFIELD.strID nZone = (MLG_WSBCARDFIELD.strID)System.Enum.Parse(typeof(MLG_WSBCARDFIELD.strID), oneStr);
-                return nZone;
+                MLG_WSBCARDFIELD.strID nID = (MLG_WSBCARDFIELD.strID)System.Enum.Parse(typeof(MLG_WSBCARDFIELD.strID), oneStr);
+                return nID;
             }
             catch (System.Exception)
             {

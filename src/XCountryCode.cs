@@ -82,8 +82,8 @@ namespace MiriVio{
         {
             try
             {
-                MLG_COUNTRYCODE.strID nZone = (MLG_COUNTRYCODE.strID)System.Enum.Parse(typeof(MLG_COUNTRYCODE.strID), oneStr);
-                return nZone;
+                MLG_COUNTRYCODE.strID nID = (MLG_COUNTRYCODE.strID)System.Enum.Parse(typeof(MLG_COUNTRYCODE.strID), oneStr);
+                return nID;
             }
             catch (System.Exception)
             {
@@ -448,8 +448,8 @@ namespace MiriVio{
             string strID = "cc_" + strKey.ToLowerInvariant();
             try
             {
-               MLG_COUNTRYCODE.strID nZone = (MLG_COUNTRYCODE.strID)System.Enum.Parse(typeof(MLG_COUNTRYCODE.strID), strID);
-                return nZone;
+               MLG_COUNTRYCODE.strID nID = (MLG_COUNTRYCODE.strID)System.Enum.Parse(typeof(MLG_COUNTRYCODE.strID), strID);
+                return nID;
             }
             catch (System.Exception)
             {
