@@ -551,7 +551,7 @@ namespace MiriVio{
                 int wInteral = (ushort)((WCUI_CharSet)System.Enum.GetValues(typeof(WCUI_CharSet)).GetValue(i));
                 if (nUseCharset == wInteral)
                 {
-                    wUICharSet = (WCUI_CharSet)(ushort)wInteral;
+                    wUICharSet = (WCUI_CharSet)wInteral;
                     bFindAfterHash = true;
                     break;
                 }
@@ -564,7 +564,7 @@ namespace MiriVio{
                     int wInteral = (ushort)((WCUI_CharSet)System.Enum.GetValues(typeof(WCUI_CharSet)).GetValue(i));
                     if ((nUseCharset%256) == (wInteral % 256))
                     {
-                        wUICharSet = (WCUI_CharSet)(ushort)wInteral;
+                        wUICharSet = (WCUI_CharSet)wInteral;
                         bFindAfterHash = true;
                         break;
                     }
